@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
+public enum stringFormatLang { English, Russian }
+
 /// <summary>
 /// English and Russian texts keyed by string. The language is read from the system on every lookup.
 /// </summary>

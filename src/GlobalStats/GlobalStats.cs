@@ -15,6 +15,8 @@ namespace GlobalStats
         public static int numeric_value = 0;
     }
 
+    public enum scanItemsType { boy, girl }
+
     [System.Serializable]
     public class radarItems
     {
