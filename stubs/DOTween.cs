@@ -6,7 +6,7 @@ namespace DG.Tweening
 {
     public static class ShortcutExtensions
     {
-        public static int DOKill(this Component target, bool complete = false)
+        public static int DOKill(this Component target)
         {
             return 0;
         }
