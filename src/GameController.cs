@@ -111,7 +111,7 @@ public class GameController : MonoBehaviour
 
                     if (chanse >= 2)
                     {
-                        check4 = true;
+                        check1 = true;
                     }
                     else
                     {
@@ -121,14 +121,14 @@ public class GameController : MonoBehaviour
                     int v1 = Random.Range(0, 150);
                     // The spawn threshold falls as speed rises. At speed 6 a roll below 20 of 150
                     // passes; at speed 26 or more nothing spawns.
-                    if (v1 < 26 - speed && check4)
+                    if (v1 < 26 - speed && check1)
                     {
-                        GameObject popo = Instantiate(prefab, nodaInstanc);
-                        popo.GetComponent<Image>().sprite = getListItems.RandomElement().sprite;
+                        GameObject blip = Instantiate(prefab, nodaInstanc);
+                        blip.GetComponent<Image>().sprite = getListItems.RandomElement().sprite;
                         // Random.Range accepts its bounds in either order, so this gives x from 20
                         // to 199 and y from -200 to -21, the lower-right quarter.
-                        popo.GetComponent<RectTransform>().localPosition = new Vector3(Random.Range(200, 20), Random.Range(-200, -20));
-                        popo.GetComponent<elementHandler>().Init(speed / 4);
+                        blip.GetComponent<RectTransform>().localPosition = new Vector3(Random.Range(200, 20), Random.Range(-200, -20));
+                        blip.GetComponent<elementHandler>().Init(speed / 4);
                         oneB = true;
                     }
                 }
@@ -139,19 +139,19 @@ public class GameController : MonoBehaviour
 
                     if (chanse >= 2)
                     {
-                        check1 = true;
+                        check2 = true;
                     }
                     else
                     {
                         twoB = true;
                     };
                     int v2 = Random.Range(0, 150);
-                    if (v2 < 26-speed && check1)
+                    if (v2 < 26-speed && check2)
                     {
-                        GameObject popo = Instantiate(prefab, nodaInstanc);
-                        popo.GetComponent<Image>().sprite = getListItems.RandomElement().sprite;
-                        popo.GetComponent<RectTransform>().localPosition = new Vector3(Random.Range(-200, -20), Random.Range(-200, -20));
-                        popo.GetComponent<elementHandler>().Init(speed / 4);
+                        GameObject blip = Instantiate(prefab, nodaInstanc);
+                        blip.GetComponent<Image>().sprite = getListItems.RandomElement().sprite;
+                        blip.GetComponent<RectTransform>().localPosition = new Vector3(Random.Range(-200, -20), Random.Range(-200, -20));
+                        blip.GetComponent<elementHandler>().Init(speed / 4);
                         twoB = true;
                     }
                 }
@@ -162,7 +162,7 @@ public class GameController : MonoBehaviour
 
                     if (chanse >= 2)
                     {
-                        check2 = true;
+                        check3 = true;
                     }
                     else
                     {
@@ -170,12 +170,12 @@ public class GameController : MonoBehaviour
                     }
 
                     int v3 = Random.Range(0, 150);
-                    if (v3 < 26 - speed && check2)
+                    if (v3 < 26 - speed && check3)
                     {
-                        GameObject popo = Instantiate(prefab, nodaInstanc);
-                        popo.GetComponent<Image>().sprite = getListItems.RandomElement().sprite;
-                        popo.GetComponent<RectTransform>().localPosition = new Vector3(Random.Range(-200, -20), Random.Range(200, 20));
-                        popo.GetComponent<elementHandler>().Init(speed / 4);
+                        GameObject blip = Instantiate(prefab, nodaInstanc);
+                        blip.GetComponent<Image>().sprite = getListItems.RandomElement().sprite;
+                        blip.GetComponent<RectTransform>().localPosition = new Vector3(Random.Range(-200, -20), Random.Range(200, 20));
+                        blip.GetComponent<elementHandler>().Init(speed / 4);
                         threB = true;
                     }
                 }
@@ -186,19 +186,19 @@ public class GameController : MonoBehaviour
 
                     if (chanse >= 2)
                     {
-                        check3 = true;
+                        check4 = true;
                     }
                     else
                     {
                         fourB = true;
                     }
                     int v4 = Random.Range(0, 150);
-                    if (v4 < 26-speed && check3)
+                    if (v4 < 26-speed && check4)
                     {
-                        GameObject popo = Instantiate(prefab, nodaInstanc);
-                        popo.GetComponent<Image>().sprite = getListItems.RandomElement().sprite;
-                        popo.GetComponent<RectTransform>().localPosition = new Vector3(Random.Range(200, 20), Random.Range(200, 20));
-                        popo.GetComponent<elementHandler>().Init(speed / 4);
+                        GameObject blip = Instantiate(prefab, nodaInstanc);
+                        blip.GetComponent<Image>().sprite = getListItems.RandomElement().sprite;
+                        blip.GetComponent<RectTransform>().localPosition = new Vector3(Random.Range(200, 20), Random.Range(200, 20));
+                        blip.GetComponent<elementHandler>().Init(speed / 4);
                         fourB = true;
                     }
                 }
@@ -206,11 +206,11 @@ public class GameController : MonoBehaviour
 
             // The step is maxValue + 1 - speed, so it is always at least 1 degree and a full turn
             // always ends. A higher slider value gives smaller steps.
-            float deaf = speedSlider.maxValue+1;
-            angle -= deaf - speed;
+            float maxStep = speedSlider.maxValue+1;
+            angle -= maxStep - speed;
             // The secondary lines turn 1.3 and 1.9 times faster and wrap on their own.
-            angle2 -= (deaf - speed)*1.3f;
-            angle3 -= (deaf - speed)*1.9f;
+            angle2 -= (maxStep - speed)*1.3f;
+            angle3 -= (maxStep - speed)*1.9f;
             // A speed of 0 makes the wait zero, so the loop then runs once per frame.
             yield return new WaitForSeconds(speed / 360);
 

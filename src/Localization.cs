@@ -86,11 +86,11 @@ public class Localization
 
     public stringFormatLang GetLanguage()
     {
-        var idk = Application.systemLanguage;
-        Debug.Log(idk);
+        var lang = Application.systemLanguage;
+        Debug.Log(lang);
         // Ukrainian systems get the Russian texts; every other language falls back to English.
-        if (idk == SystemLanguage.Russian ||
-            idk == SystemLanguage.Ukrainian)
+        if (lang == SystemLanguage.Russian ||
+            lang == SystemLanguage.Ukrainian)
             return stringFormatLang.Russian;
         return stringFormatLang.English;
     }

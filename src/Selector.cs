@@ -46,7 +46,7 @@ public class Selector : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     
     public void Loadgame(int chooseBag)
     {
-        GlobalStats.GlobalObserver.numeric_value = chooseBag;
+        GlobalStats.GlobalObserver.chosenBag = chooseBag;
         SceneManager.LoadScene(1);
         AdMobController.Instance.SceneLoading();
     }

@@ -59,7 +59,7 @@ public class Game
     }
 }
 
-public class JobTests : Game
+public class FeatureTests : Game
 {
     [Fact]
     public void StartShowsTheMenuWithOneOfEachPersistentObject()
@@ -96,7 +96,7 @@ public class JobTests : Game
         var image = GameObject.Find("Bag1").GetComponent<Image>();
         Program.Run("tap Bag1");
         Assert.Equal(.9f, image.color.r, 3);
-        Assert.Equal(1, GlobalObserver.numeric_value);
+        Assert.Equal(1, GlobalObserver.chosenBag);
         Assert.Contains("-- scene 1", Look());
     }
 
@@ -234,7 +234,7 @@ public class RuleTests : Game
         Assert.NotNull(GameObject.Find("Bag1Lock"));
         Assert.Null(GameObject.Find("Bag2Lock"));
         Program.Run("tap Bag2");
-        Assert.Equal(2, GlobalObserver.numeric_value);
+        Assert.Equal(2, GlobalObserver.chosenBag);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ namespace GlobalStats
         /// <summary>
         /// Written by Selector.Loadgame before scene 1 loads.
         /// </summary>
-        public static int numeric_value = 0;
+        public static int chosenBag = 0;
     }
 
     public enum scanItemsType { boy, girl }
