@@ -13,9 +13,7 @@ public class BtnShare : MonoBehaviour
             // The name is built from milliseconds since startup, with the decimal point removed,
             // e.g. 12.3456 s gives "img_12345.6" then "img_123456".
             var name = "img_"+(Time.time*1000).ToString().Replace(".", string.Empty);
-            // Adding string.Empty inserts nothing, so the share label and the app name are joined
-            // directly.
-            var text = Localization.inst.GetString("share")+string.Empty + Localization.inst.GetString("appName") +url;
+            var text = Localization.inst.GetString("share") + Localization.inst.GetString("appName") +url;
             Share.Instance.OnShareTextWithImage(text, tex, name);
         });
 	}

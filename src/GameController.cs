@@ -144,7 +144,7 @@ public class GameController : MonoBehaviour
                     else
                     {
                         twoB = true;
-                    };
+                    }
                     int v2 = Random.Range(0, 150);
                     if (v2 < 26-speed && check2)
                     {

@@ -49,26 +49,22 @@ public static class MyUtils
     /// </summary>
     public static void ToGray(this Image img, float time)
     {
-        Color R = img.color;
-        img.color = Color.Lerp(Color.gray, R, time);
+        img.color = Color.Lerp(Color.gray, img.color, time);
     }
 
     public static void ToWhite(this Image img, float time)
     {
-        Color R = img.color;
-        img.color = Color.Lerp(Color.white, R, time);
+        img.color = Color.Lerp(Color.white, img.color, time);
     }
 
     public static void ToColor(this Image img, Color color, float time)
     {
-        Color R = img.color;
-        img.color = Color.Lerp(color, R, time);
+        img.color = Color.Lerp(color, img.color, time);
     }
 
     public static void SaveBool(string name, bool value)
     {
-        int va = value ? 1 : 0;
-        PlayerPrefs.SetInt(name, va);
+        PlayerPrefs.SetInt(name, value ? 1 : 0);
     }
 
     /// <summary>
@@ -81,7 +77,6 @@ public static class MyUtils
             SaveBool(name, false);
             return false;
         }
-        int asd = PlayerPrefs.GetInt(name);
-        return asd == 1;
+        return PlayerPrefs.GetInt(name) == 1;
     }
 }

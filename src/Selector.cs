@@ -25,14 +25,13 @@ public class Selector : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         // A stored 0 means locked and 1 means unlocked.
         if( PlayerPrefs.HasKey( gameObject.name ) )
         {
-            var IsLock = PlayerPrefs.GetInt(gameObject.name);             
-            isLock = IsLock == 0 ? true : false;
+            isLock = PlayerPrefs.GetInt(gameObject.name) == 0;
         }
         else
         {
             // On first run the inspector value is saved, and from then on PlayerPrefs wins over
             // the inspector.
-            PlayerPrefs.SetInt(gameObject.name, isLock == true ? 0 : 1);
+            PlayerPrefs.SetInt(gameObject.name, isLock ? 0 : 1);
         }
 
         lockobject.SetActive(isLock);
